@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Down Arrow Effect
+/// </summary>
+public class DownArrowEffect : MonoBehaviour
+{
+    void Start()
+    {
+        // Bobs 0.2 units down and back every 0.5 s; z is forced to 0.
+        iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y - 0.2f, 0f), "easeType", iTween.EaseType.easeOutSine, "time", 0.5f, "loopType", iTween.LoopType.pingPong));
+    }
+
+}
