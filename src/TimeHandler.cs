@@ -20,6 +20,10 @@ public class TimeHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        float left = Mathf.Max(f_Munites * 60 + f_Seconds + f_Miliseconds / 1000 - Time.deltaTime, 0);
+        f_Munites = Mathf.FloorToInt(left / 60);
+        f_Seconds = Mathf.FloorToInt(left % 60);
+        f_Miliseconds = left % 1 * 1000;
+        timer.text = string.Format("{0:00}:{1:00}:{2:000}", f_Munites, f_Seconds, f_Miliseconds);
     }
 }

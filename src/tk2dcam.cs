@@ -155,7 +155,7 @@ public class tk2dcam : MonoBehaviour {
 		Time.timeScale = 1;
 		iTween.MoveTo(GameObject.Find ("game_over_screen"), iTween.Hash ("y", 15.0f, "time", 0.3f, "delay", 0.0f, "islocal", true, "easetype", iTween.EaseType.easeOutElastic));
 		if (play.playScript.m_camera.activeSelf) {
-			play.playScript.mainPlayer.GetComponent<Rigidbody> ().isKinematic = true;
+			play.playScript.mainPlayer.GetComponent<Rigidbody> ().isKinematic = false;
 		}
 		AudioListener.pause = false;
 		count = 60.0f;

@@ -276,6 +276,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
     }
 
