@@ -30,7 +30,17 @@ static class Build
         return g;
     }
 
-    public static T Get<T>(string name) where T : Component => Engine.scene.First(g => g.name == name).GetComponent<T>();
+    public static GameObject Find(string name) => Engine.scene.First(g => g.name == name);
+
+    public static T Get<T>(string name) where T : Component => Find(name).GetComponent<T>();
+
+    /// <summary>An object with a collider and a tag, for the contacts that the host delivers.</summary>
+    public static Collider Collider(string tag, GameObject parent = null)
+    {
+        var g = Make(tag, parent, true, typeof(Collider));
+        g.tag = tag;
+        return g.GetComponent<Collider>();
+    }
 
     public static TsAdsManager Ads(string unityId = "unity-game")
     {
@@ -50,7 +60,7 @@ static class Build
         PlayerPrefs.SetInt("CurrentBus", 2);
         Ads(unityId);
         var p = Make("play", null, true, typeof(play)).GetComponent<play>();
-        p.mainPlayer = Make("Bus", null, true, typeof(Rigidbody), typeof(RCC_CarControllerV3), typeof(CollisionScript));
+        p.mainPlayer = Make("Bus", null, true, typeof(Rigidbody), typeof(Collider), typeof(RCC_CarControllerV3), typeof(CollisionScript));
         p.mainPlayer.tag = "Player";
         p.mainPlayer.transform.position = new Vector3(10, 0, 5);
         p.m_camera = Make("m_camera");
