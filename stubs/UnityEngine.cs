@@ -85,7 +85,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a method, private too, by name on one component, as the engine calls its messages.</summary>
-        public static void Call(Component component, string method, object arg = null)
+        internal static void Call(Component component, string method, object arg = null)
         {
             var m = component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             if (m != null)
@@ -243,7 +243,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Vector3
