@@ -59,9 +59,9 @@ public class tk2dcam : MonoBehaviour {
 
 
 
-		// Stops at zero. count can end slightly below zero by one frame's delta.
+		// Stops at zero.
 		if (play.playScript.levelStarted && count > 0) {
-			count -= Time.deltaTime;
+			count = Mathf.Max (count - Time.deltaTime, 0);
 
 
 			// For example, 125.7 seconds left shows 02:05.
