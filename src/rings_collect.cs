@@ -3,7 +3,7 @@ using UnityEngine;
 public class rings_collect : MonoBehaviour {
 
 	bool once;
-	new GameObject tmpx;
+	GameObject nextRing;
  
 
 	void Start () {
@@ -38,13 +38,13 @@ public class rings_collect : MonoBehaviour {
 				// levelConditions is 1-based. After the third ring this looks for child "Point
 				// (3)". If it does not exist, nothing more is shown.
 				if (play.playScript.levels_hurdles[PlayerPrefs.GetInt("levelConditions")-1].transform.Find ("Point (" + GameManager.Instance.rings_collected + ")")) {
-					tmpx = play.playScript.levels_hurdles[PlayerPrefs.GetInt("levelConditions")-1].transform.Find ("Point (" + GameManager.Instance.rings_collected + ")").gameObject;
+					nextRing = play.playScript.levels_hurdles[PlayerPrefs.GetInt("levelConditions")-1].transform.Find ("Point (" + GameManager.Instance.rings_collected + ")").gameObject;
 				}  else {
-					tmpx = null;
+					nextRing = null;
 				}
 
-				if (tmpx) {
-					tmpx.SetActive (true);
+				if (nextRing) {
+					nextRing.SetActive (true);
 				}
 				
 				this.gameObject.SetActive(false);
