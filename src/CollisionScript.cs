@@ -24,15 +24,6 @@ public class CollisionScript : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
 
-        #region DUMBER
-        Vector3 dumperPos1last = new Vector3(134.23f, 200f, 357.97f);
-
-
-        #endregion
-
-
-        int levelConditions = PlayerPrefs.GetInt("levelConditions");
-
         // Water and gameover triggers count only during active play, so a second hit cannot call
         // GameOver again.
         if (!GameManager.Instance.pause && !GameManager.Instance.levelComplete && !GameManager.Instance.gameOver)

@@ -200,26 +200,16 @@ public class TsAdsManager : MonoBehaviour
 
     public void InitializeUnityAds()
     {
-        string _id = null;
-        
-        
-        _id = AndroidUnityIDLoc;
-
         // The Android id is used on every platform.
         if (Advertisement.isSupported)
         {
-            Advertisement.Initialize(_id);
+            Advertisement.Initialize(AndroidUnityIDLoc);
         }
 
     }
 
     public static void ShowUnityAd()
     {
-
-        string _id = null;
-       
-        
-        _id = AndroidUnityIDLoc;
 
         // Falls back to the AdMob interstitial if the video placement is not ready, then loads a
         // new one so the next fallback has an ad loading.
